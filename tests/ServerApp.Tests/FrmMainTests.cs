@@ -32,17 +32,24 @@ public class FrmMainTests
 	{
 		for (int i = 0; i < 200; i++, Thread.Sleep(50))
 		{
-			foreach (Form oOpen in Application.OpenForms)
+			try
 			{
-				if (oOpen.Text == text && oOpen.Visible)
+				foreach (Form oOpen in Application.OpenForms)
 				{
-					return oOpen;
+					if (oOpen.Text == text && oOpen.Visible)
+					{
+						return oOpen;
+					}
 				}
+			}
+			catch (InvalidOperationException)
+			{
 			}
 		}
 		throw new TimeoutException(text);
 	}
 
+	///Presses a modal dialog's button and waits until the dialog has closed.
 	static void press(Form oDialog, String text)
 	{
 		oForm.Invoke((Action)delegate
@@ -55,6 +62,11 @@ public class FrmMainTests
 				}
 			}
 		});
+		for (int i = 0; i < 100 && oDialog.Visible; i++)
+		{
+			Thread.Sleep(50);
+		}
+		Assert.False(oDialog.Visible);
 	}
 
 	static String currentTrack()
@@ -80,11 +92,6 @@ public class FrmMainTests
 		Assert.False(String.IsNullOrEmpty(ConfigInfo.appVersion));
 		Assert.Equal("Version " + ConfigInfo.appVersion, field<Label>(oAbout, "oLblVersion").Text);
 		press(oAbout, "OK");
-		for (int i = 0; i < 100 && oAbout.Visible; i++)
-		{
-			Thread.Sleep(50);
-		}
-		Assert.False(oAbout.Visible);
 	}
 
 	[Fact]
@@ -93,7 +100,6 @@ public class FrmMainTests
 		oForm.BeginInvoke((Action)(() => field<MenuItem>(oForm, "oMnuExit").PerformClick()));
 		Form oQuestion = waitForForm("Confirmation");
 		press(oQuestion, "No");
-		Thread.Sleep(200);
 		Assert.True(oForm.Visible);
 		IServerRemoting oProxy = (IServerRemoting)Activator.GetObject(typeof(RemotingObject), "tcp://localhost:8000/TcpService");
 		oProxy.DoLoaderCall();
