@@ -69,6 +69,11 @@ public class FrmMainTests
 		Assert.False(oDialog.Visible);
 	}
 
+	static RemotingObject proxy()
+	{
+		return (RemotingObject)Activator.GetObject(typeof(RemotingObject), "tcp://localhost:8000/TcpService");
+	}
+
 	static String currentTrack()
 	{
 		return field<RemotingObject>(oForm, "oRemService").getNewTrack();
@@ -101,8 +106,7 @@ public class FrmMainTests
 		Form oQuestion = waitForForm("Confirmation");
 		press(oQuestion, "No");
 		Assert.True(oForm.Visible);
-		IServerRemoting oProxy = (IServerRemoting)Activator.GetObject(typeof(RemotingObject), "tcp://localhost:8000/TcpService");
-		oProxy.DoLoaderCall();
+		proxy().DoLoaderCall();
 	}
 
 	[Fact]
@@ -188,7 +192,7 @@ public class FrmMainTests
 	[Fact]
 	public void remoteClientAddPlaysThroughTcp()
 	{
-		RemotingObject oProxy = (RemotingObject)Activator.GetObject(typeof(RemotingObject), "tcp://localhost:8000/TcpService");
+		RemotingObject oProxy = proxy();
 		oProxy.DoExecuteCLEAR_PLAY(new String[0]);
 		oProxy.DoExecuteADD_PLAY(new String[] { "one.mp3", "two.mp3" });
 		Assert.Equal(new String[] { "one.mp3", "two.mp3" }, oProxy.DoGetPlayerTracks());
