@@ -125,6 +125,16 @@ public class FrmMainTests
 	}
 
 	[Fact]
+	public void serverWithPortInUseStillPlays()
+	{
+		IAsyncResult oCreating = oForm.BeginInvoke((Func<FrmMain>)(() => new FrmMain()));
+		press(waitForForm("Remoting Services ERROR"), "OK");
+		FrmMain oSecond = (FrmMain)oForm.EndInvoke(oCreating);
+		oSecond.DoExecuteADD_PLAY(new String[] { "a.mp3" });
+		Assert.Equal(new String[] { "a.mp3" }, oSecond.DoGetPlayerTracks());
+	}
+
+	[Fact]
 	public void endsOfListAndEmptyListChangeNothing()
 	{
 		oForm.DoExecuteCLEAR_PLAY(new String[] { "a.mp3", "b.mp3" });

@@ -205,8 +205,11 @@ namespace syviLia.ServerApp
 			{
 				try
 				{
-					RemotingServices.Unmarshal(oRemoteObj);
-					RemotingServices.Disconnect(oRemService);
+					if (oRemoteObj != null)
+					{
+						RemotingServices.Unmarshal(oRemoteObj);
+						RemotingServices.Disconnect(oRemService);
+					}
 					Application.Exit();
 
 				}
@@ -228,7 +231,10 @@ namespace syviLia.ServerApp
 
 		private void uctMediaPlayer1_currentMediaTrack(object sender, SYVILIA.MediaPlayerControl.CurrentMediaTrackEventArgs e)
 		{
-			oRemService.setNewTrack(e.TrackName);
+			if (oRemService != null)
+			{
+				oRemService.setNewTrack(e.TrackName);
+			}
 		}
 		#endregion
 
