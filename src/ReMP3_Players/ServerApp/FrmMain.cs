@@ -145,7 +145,7 @@ namespace syviLia.ServerApp
 				//Register
 				oRemoteObj = RemotingServices.Marshal(oRemService, "TcpService");
 				
-				oRemService.theMainForm = (IServerRemoting) this;
+				oRemService.theMainForm = this;
 			}
 
 			catch(Exception ex)
